@@ -1,0 +1,28 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Shown when too many sheep are lost: pauses, dims and plays the fail music.
+/// </summary>
+public class PanelSheepsOver : PanelInGame {
+	
+	protected override void Start() 
+	{
+		base.Start();
+		
+		listButtoms[0].Click_Buttom += ClickButtomRestartLevel;
+		listButtoms[1].Click_Buttom += ClickButtomSelectLevel;
+		
+		ControllerGamePause.Pause = true;
+		
+		PanelBlackBack.SetAlpha = 0.25f;
+		
+		// Звук провала
+		Music.PlayReplace(MusicList.GameOver);
+	}
+
+    public static Panel Add()
+    {
+        return Panel.LoadPanel("Prefabs/GUI/Panels/PanelSheepsOver");
+    }
+}

@@ -1,0 +1,162 @@
+using UnityEngine;
+
+/// <summary>
+/// Single-use teleporter: takes one character, releases it at pointTo after half a second, then
+/// removes itself from the map and is destroyed.
+/// </summary>
+public class TeleportOne : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
+{
+	private const float IN_PAUSE = 0.5f;
+
+	private Transform _transformTeleport;
+
+	private Character toMove;
+
+	private float toPause;
+
+	public GameObject pointTo;
+
+	public GameObject teleportGo;
+
+	private bool _unitActive;
+
+	private bool _show;
+
+	private Vector3 _startLocalScale;
+
+	public UnitTag TagUnit => UnitTag.TeleportOne;
+
+	public GameObject Go => teleportGo;
+
+	public bool UnitActive
+	{
+		get
+		{
+			return _unitActive;
+		}
+		set
+		{
+			_unitActive = value;
+		}
+	}
+
+	public ShowFxTip GetFxTip => ShowFxTip.Scale;
+
+	public ShowFxLayer GetFxLayer => ShowFxLayer.FloorFance;
+
+	public bool Show
+	{
+		get
+		{
+			return _show;
+		}
+		set
+		{
+			// While a character is inside, showing is ignored so the particles stay off until the
+			// teleporter is gone.
+			if ((Object)toMove == (Object)null)
+			{
+				_show = value;
+				ShowPartile = value;
+			}
+		}
+	}
+
+	public bool NoRemoveShowList => true;
+
+	public Vector3 StartLocalScale => _startLocalScale;
+
+	private void Awake()
+	{
+		useGUILayout = false;
+	}
+
+	private void Start()
+	{
+		int num = Mathf.RoundToInt(teleportGo.transform.position.x);
+		int num2 = Mathf.RoundToInt(teleportGo.transform.position.z);
+		base.transform.position = new Vector3(num, 0f, num2);
+		Map.instance.AddData(num, num2, this);
+		_startLocalScale = base.transform.localScale;
+		_transformTeleport = teleportGo.transform;
+		base.transform.position = new Vector3(0f, 0f, 0f);
+	}
+
+	private void Update()
+	{
+		PauseTeleport();
+	}
+
+	private void PauseTeleport()
+	{
+		if ((Object)toMove != (Object)null)
+		{
+			toPause -= Time.deltaTime;
+			if (toPause <= 0f)
+			{
+				toMove.ShowCharacter = true;
+				toMove.Stop = false;
+				toMove.Immortality = false;
+				toMove.gameObject.transform.position = new Vector3(pointTo.transform.position.x, 0f, pointTo.transform.position.z);
+				Object.Instantiate(ControllerObjectLoad.TeleportIn, new Vector3(pointTo.transform.position.x, 0.5f, pointTo.transform.position.z), default(Quaternion));
+				MapFence.FenceIsTurn(toMove);
+				Sound.Play(ControllerAudio.thisLink.clipTeleportExit);
+				Del();
+			}
+		}
+	}
+
+	private void Del()
+	{
+		// The map slot is keyed by teleportGo's cell, matching where Start registered it.
+		int x = Mathf.RoundToInt(teleportGo.transform.position.x);
+		int z = Mathf.RoundToInt(teleportGo.transform.position.z);
+		Map.instance.DelData(x, z);
+		Object.Destroy(base.gameObject);
+	}
+
+	public void UnitAction(MonoBehaviour _mb)
+	{
+		if (!UnitActive)
+		{
+			return;
+		}
+		Character character = _mb as Character;
+		// Accepts only one character; later arrivals are ignored while one is in transit.
+		if (!((Object)character != (Object)null) || !((Object)toMove == (Object)null))
+		{
+			return;
+		}
+		toMove = character;
+		ShowPartile = false;
+		character.ShowCharacter = false;
+		character.Stop = true;
+		character.Immortality = true;
+		toPause = 0.5f;
+		Sound.Play(ControllerAudio.thisLink.clipTeleportIn);
+		Object instantiate = ControllerObjectLoad.TeleportIn;
+		Vector3 position = _transformTeleport.position;
+		float x = position.x;
+		float num = 0.3f;
+		Vector3 position2 = _transformTeleport.position;
+		Vector3 position3 = new Vector3(x, num, position2.z);
+		Object.Instantiate(instantiate, position3, default(Quaternion));
+		Vector3 position4 = _transformTeleport.position;
+		float x2 = position4.x;
+		float z = 0.3f;
+		Vector3 position5 = _transformTeleport.position;
+		LightFlashFX.Create(new Vector3(x2, z, position5.z), new Color(0f, 0f, 1f), 15f);
+	}
+
+	private bool ShowPartile
+	{
+		set
+		{
+			ParticleRenderer[] componentsInChildren = _transformTeleport.GetComponentsInChildren<ParticleRenderer>();
+			foreach (ParticleRenderer val in componentsInChildren)
+			{
+				val.renderer.enabled = value;
+			}
+		}
+	}
+}
