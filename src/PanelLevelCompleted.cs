@@ -48,9 +48,6 @@ public class PanelLevelCompleted : PanelInGame {
 	{		
 		base.Start();
 		
-		// Cleared before StaticUpdate and the profile writes read anything.
-		ControllerScores.Reset();
-		
 		nomber.SetNumber(Scenes.GetTextNomberLevel);
 				
 		listButtoms[0].Click_Buttom += ClickButtomSelectLevel;
@@ -198,6 +195,8 @@ public class PanelLevelCompleted : PanelInGame {
 	   	}
 	
 		ShowingLevelRating();
+		
+		Scores();
 		
 		DoShaking();
 	}
