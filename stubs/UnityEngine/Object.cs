@@ -109,9 +109,6 @@ namespace UnityEngine
             }
             return found.ToArray();
         }
-
-        public override bool Equals(object other) => ReferenceEquals(this, other);
-        public override int GetHashCode() => base.GetHashCode();
     }
 
     public class GameObject : Object
@@ -127,8 +124,6 @@ namespace UnityEngine
             components.Add(transform);
             Host.scene.Add(this);
         }
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject gameObject => this;
         public Renderer renderer => GetComponent<Renderer>();
