@@ -122,13 +122,18 @@ public static class Scene
             source.clip = Clip(track.ToString());
             source.loop = true;
             source.gameObject.AddComponent<Music>().track = track;
+            // The level's music plays from its start (play on awake); the others wait for Music.PlayReplace.
+            if (track == MusicList.LevelMusic1) {
+                source.Play();
+            }
         }
 
         Camera camera = Make<Camera>("Main Camera", null, new Vector3(2.5f, 8, 0));
         camera.tag = "MainCamera";
         camera.transform.rotation = Quaternion.Euler(90, 0, 0);
         camera.gameObject.AddComponent<ControllerCamera>();
-        Make<PanelBlackBack>("BlackBack", camera.transform, new Vector3(0, 0, 1));
+        // Behind the panels (3 before the camera), before the board (8 below it).
+        Make<PanelBlackBack>("BlackBack", camera.transform, new Vector3(0, 0, 5));
     }
 
     public static CharacterSheep Sheep(float x, float z, MoveTo direction)

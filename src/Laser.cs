@@ -39,6 +39,7 @@ public class Laser : MonoBehaviour, IUnit, IUnitMapShow
         // Snapped to whole units at height 0 so the map cell and shot starting point line up with
         // the grid.
         _transform.position = new Vector3(_x, 0, _z);
+        turnTo = Mathf.RoundToInt(_transform.eulerAngles.y);
         Map.instance.AddData(_x, _z, this);
         // Marks hidden fences on the four neighbouring cells facing this turret, so shots and
         // sheep treat its cell as blocked.

@@ -2,11 +2,17 @@ using UnityEngine;
 
 /// <summary>
 /// Walks the grid cell by cell at a steady pace; on each cell it reaches it hands itself to the unit
-/// standing there, then picks its next cell by fences and floor.
+/// standing there, then picks its next cell by fences and floor. It starts no walk toward a cell that
+/// has no floor or that a fence closes.
 /// </summary>
 public class Moving : MonoBehaviour
 {
     private const float SPEED = 1.5f;
+    // The turns after straight on, as MapFloor.FloorTurn orders them: right-hand, left, back.
+    private static readonly int[] TURNS = { 1, 3, 2 };
+    // The cell a step leads to, by MoveTo: up is z-1, right x-1, down z+1, left x+1.
+    private static readonly int[] STEP_X = { 0, -1, 0, 1 };
+    private static readonly int[] STEP_Z = { -1, 0, 1, 0 };
 
     public MoveTo direction = MoveTo.up;
 
@@ -32,11 +38,19 @@ public class Moving : MonoBehaviour
 
     private void Turn()
     {
-        // Straight on or round a fence; where that cell has no floor, toward a cell that has. With
-        // no floor around, it waits where it is.
-        if (MapFence.FenceIsTurn(this) && !MapFloor.FloorIs(Mathf.RoundToInt(goTo.x), Mathf.RoundToInt(goTo.z))) {
-            if (!MapFloor.FloorTurn(this)) {
-                walk = false;
+        // Straight on or round a fence; where that cell has no floor, toward a cell that has. Where
+        // FloorTurn's pick is fenced, the first of the right-hand turn, the left and back that has
+        // floor and no fence between. With none, it waits where it is, facing as before.
+        if (MapFence.FenceIsTurn(this) && !walk) {
+            MoveTo from = direction;
+            if (MapFloor.FloorTurn(this) && !walk) {
+                for (int i = 0; i < TURNS.Length && !walk; i++) {
+                    direction = (MoveTo)(((int)from + TURNS[i]) % 4);
+                    SetPositionGoTo(RetX + STEP_X[(int)direction], RetZ + STEP_Z[(int)direction]);
+                }
+            }
+            if (!walk) {
+                direction = from;
             }
         }
     }
@@ -73,7 +87,8 @@ public class Moving : MonoBehaviour
 
     public void SetPositionGoTo(int x, int z)
     {
+        // The walk starts only where the cell has floor and no fence closes the way to it.
         goTo = new Vector3(x, 0, z);
-        walk = true;
+        walk = MapFloor.FloorIs(x, z) && !MapFence.FenceIs(RetX, RetZ, direction);
     }
 }

@@ -152,7 +152,7 @@ public class FlowTests
             CharacterSheep sheep = null;
             Board.Load(block => sheep = Scene.Sheep(0, 0, MoveTo.up), i == 0 ? 120 : 0.5f);
             Board.Run(0.1f);
-            Music.PlayReplace(MusicList.LevelMusic1);
+            Assert.Contains(Object.FindObjectsOfType<Music>(), m => m.track == MusicList.LevelMusic1 && m.GetComponent<AudioSource>().isPlaying);
             if (i == 0) {
                 sheep.RemoveCharacter();
             }

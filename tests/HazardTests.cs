@@ -21,10 +21,18 @@ public class HazardTests
     [Fact]
     public void FenceBlocksBothSidesAndTurretCellIsFenced()
     {
-        CharacterSheep a = null, b = null;
+        CharacterSheep a = null, b = null, c = null;
         Board.Load(block => {
             Row(block, 0, 4);
             Scene.Unit<MapFence>(block, 3, 0, 90);
+            // A lane (0..2, 5) ends in a cross (2, 4..6) fenced toward (2, 4): c turns to (2, 6).
+            for (int x = 0; x <= 2; x++) {
+                Scene.Unit<MapFloor>(block, x, 5);
+            }
+            Scene.Unit<MapFloor>(block, 2, 4);
+            Scene.Unit<MapFloor>(block, 2, 6);
+            Scene.Unit<MapFence>(block, 2, 5);
+            c = Scene.Sheep(0, 5, MoveTo.left);
             // The turret's hidden fences keep sheep off its floor cell; it shoots away, to x-1.
             Armed<Laser>(block, 0, 0).notRotate = true;
             a = Scene.Sheep(2, 0, MoveTo.right);
@@ -32,15 +40,17 @@ public class HazardTests
         });
         Host.Frame(Board.FRAME);
         Assert.Empty(Map.instance.fence[(int)MoveTo.right]);
-        bool aTurned = false, bTurned = false;
+        bool aTurned = false, bTurned = false, cTurned = false;
         for (int i = 0; i < 180; i++) {
             Host.Frame(Board.FRAME);
             Assert.InRange(a.RetX, 1, 2);
             Assert.InRange(b.RetX, 3, 4);
+            Assert.InRange(c.RetZ, 5, 6);
             aTurned |= a.RetX == 1;
             bTurned |= b.RetX == 3;
+            cTurned |= c.RetZ == 6;
         }
-        Assert.True(aTurned && bTurned);
+        Assert.True(aTurned && bTurned && cTurned);
     }
 
     [Fact]
@@ -87,6 +97,15 @@ public class HazardTests
         Assert.True(Board.RunUntil(() => bolt == null, 0.4f));
         Assert.True(Board.RunUntil(() => Board.Find<LaserShot>() != null, 1));
         Assert.Equal(MoveTo.down, Board.Find<LaserShot>().moveTo);
+
+        // A turret placed at 90 fires down first, then turns and fires left.
+        Board.Load(block => Armed<Laser>(block, 2, 0).transform.localRotation = Quaternion.Euler(0, 90, 0));
+        Assert.True(Board.RunUntil(() => Board.Find<LaserShot>() != null, 4));
+        bolt = Board.Find<LaserShot>();
+        Assert.Equal(MoveTo.down, bolt.moveTo);
+        Assert.True(Board.RunUntil(() => bolt == null, 2.1f));
+        Assert.True(Board.RunUntil(() => Board.Find<LaserShot>() != null, 3));
+        Assert.Equal(MoveTo.left, Board.Find<LaserShot>().moveTo);
     }
 
     [Fact]

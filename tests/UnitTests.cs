@@ -3,8 +3,8 @@ using Xunit;
 
 public class UnitTests
 {
-    // Floor x 0..6; sheep at 5 and 5.5 walk right (x-1) to a teleport of kind T at x 4 that sends to x 1.
-    // The first is hidden, stopped and immortal for half a second, then walks on from x 1.
+    // Floor x 0..6; sheep at 5 and 5.5 walk right (x-1) to a teleport of kind T at x 4 that sends to x 0,
+    // the lane's end. The first is hidden, stopped and immortal for half a second, then comes back at x 0.
     static CharacterSheep[] Row<T>() where T : Component
     {
         CharacterSheep[] s = new CharacterSheep[2];
@@ -15,7 +15,7 @@ public class UnitTests
             T t = Scene.Unit<T>(block, 0, 0);
             dynamic d = t;
             d.teleportGo = Scene.Make<Transform>("Go", t.transform, new Vector3(4, 0, 0)).gameObject;
-            d.pointTo = Scene.Make<Transform>("To", null, new Vector3(1, 0, 0)).gameObject;
+            d.pointTo = Scene.Make<Transform>("To", null, new Vector3(0, 0, 0)).gameObject;
             s[0] = Scene.Sheep(5, 0, MoveTo.right);
             s[1] = Scene.Sheep(5.5f, 0, MoveTo.right);
         });
@@ -26,7 +26,7 @@ public class UnitTests
         Board.Run(0.4f);
         Assert.True(s[0].Stop);
         Assert.True(Board.RunUntil(() => !s[0].Stop, 0.2f));
-        Assert.Equal(1, s[0].RetX);
+        Assert.Equal(0, s[0].RetX);
         Assert.True(s[0].renderer.enabled && !s[0].Immortality);
         return s;
     }
@@ -44,7 +44,10 @@ public class UnitTests
         CharacterSheep[] s = Row<Teleport>();
         Assert.True(s[1].Stop);
         Assert.True(Board.RunUntil(() => !s[1].Stop, 0.4f));
-        Assert.Equal(1, s[1].RetX);
+        Assert.Equal(0, s[1].RetX);
+        // Facing off the floor, each turns back onto the lane.
+        Board.Run(0.5f);
+        Assert.True(s[0].RetXf > 0.5f && s[1].RetXf > 0.5f);
         Assert.True(Map.instance.data[new Vector3(4, 0, 0)] is Teleport);
     }
 
