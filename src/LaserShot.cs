@@ -17,6 +17,7 @@ public class LaserShot : MonoBehaviour
     private int killX;
     private int killZ;
     private bool kill;
+    private bool deleted;
 
     void Awake()
     {
@@ -96,8 +97,8 @@ public class LaserShot : MonoBehaviour
                 Delete();
             }
             if (kill) {
-                // Deletes once the bolt has left the cell where it first met a fence on both axes.
-                if (killX != x && killZ != z) {
+                // Deletes once the bolt has left the cell where it first met a fence.
+                if (killX != x || killZ != z) {
                     Delete();
                 }
             }
@@ -106,6 +107,8 @@ public class LaserShot : MonoBehaviour
 
     private void Delete()
     {
+        if (deleted) return;
+        deleted = true;
         Instantiate(ControllerObjectLoad.LaserExplore, _transform.position, new Quaternion(0, 0, 0 ,0));
         Destroy(gameObject);
     }

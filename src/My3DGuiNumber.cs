@@ -73,11 +73,21 @@ public class My3DGuiNumber : MonoBehaviour {
 	// DestroyLoad number...
 	public void SetNumber(string s)
 	{
-		// Slot 0 holds the rightmost digit. Slots above the new length are left as they were, so a
-		// shorter number leaves old high digits showing.
+		// Slot 0 holds the rightmost digit. Slots above the new length are emptied, so a shorter
+		// number leaves no old high digits showing.
 		int l = s.Length;
 		
 		if(l > length) l = length;
+		
+		for(int pos = l; pos < length; pos++)
+		{
+			if(howNumber[pos] >= 0)
+			{
+				Destroy(listNumbers[pos]);
+				listNumbers[pos] = null;
+				howNumber[pos] = -1;
+			}
+		}
 		
 		for(int n = 0; n < l; n++)
 		{
@@ -121,10 +131,10 @@ public class My3DGuiNumber : MonoBehaviour {
 		{
 			if(listNumbers[i] != null)
 			{
-				// howNumber is not cleared, so after Reset a slot whose digit is unchanged is not
-				// recreated.
+				// howNumber is cleared too, so the next SetNumber recreates every digit.
 				Destroy(listNumbers[i].gameObject);
 				listNumbers[i] = null;
+				howNumber[i] = -1;
 			}
 		}
 	}

@@ -78,11 +78,11 @@ public class Panel : MonoBehaviour
 	
 	private void FxHide()
 	{	 
-		// Hide moves up at a constant 1 unit per second of pause-aware time, so it only stops when
-		// it passes within 0.02 of the target from below.
+		// Hide moves up at a constant 1 unit per second of pause-aware time, and stops once it is
+		// within 0.02 below the target or past it.
 		_transform.localPosition += new Vector3(0, ControllerGamePause.deltaTime, 0);	
 		
-		if(GlobalBase.Distance(_transform.localPosition.y, moveToY) < 0.02f) 
+		if(_transform.localPosition.y > moveToY - 0.02f) 
 		{ 
 			showing = false;
 			

@@ -57,9 +57,9 @@ public class PanelButtonScroll : PanelButton {
 
     private void Moving()
     {
-        if (moveClick && Scroll_Buttom != null)
+        if (moveClick)
         {
-            this.Scroll_Buttom(this);
+            if (Scroll_Buttom != null) this.Scroll_Buttom(this);
 
             Ray ray = Camera.mainCamera.ScreenPointToRay(Input.mousePosition);
             Vector3 v = ray.GetPoint(dist);

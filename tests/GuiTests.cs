@@ -51,6 +51,13 @@ public class GuiTests
         Assert.Equal(Vector3.right, d[2].localPosition);
         Assert.Equal(0.3f, Alpha(d[1]));
         Assert.Equal(0.3f, Alpha(d[2]));
+        slots.Reset();
+        slots.SetNumber(47);
+        Host.Frame(Board.FRAME);
+        Assert.Equal("47", Board.Read(slots));
+        slots.SetNumber(5);
+        Host.Frame(Board.FRAME);
+        Assert.Equal("5", Board.Read(slots));
 
         ControllerScores.AddScores(ControllerScores.HowMuch.SheepFinish, new Vector3(1, 0, 2));
         ControllerScores.AddScores(ControllerScores.HowMuch.FinishPoint, Vector3.zero);
@@ -85,7 +92,9 @@ public class GuiTests
         Assert.Equal(0.25f, Alpha(back));
         Board.Press(panel.listButtoms[2]);
         Assert.Equal("S", events);
-        Assert.True(Board.RunUntil(() => panel == null, 2));
+        // Frames of 0.15 s step past the 0.02 window below the top and still close it.
+        for (int i = 0; i < 14 && panel != null; i++) Host.Frame(0.15f);
+        Assert.True(panel == null);
         Assert.Equal("SC", events);
         Assert.False(back.enabled);
         Assert.Equal(0, Alpha(back));
@@ -140,17 +149,19 @@ public class GuiTests
             knob.gameObject.AddComponent<BoxCollider>();
             knob.SizeScroll = 0.5f;
         });
-        knob.Scroll_Buttom += o => { };
         Host.Frame(Board.FRAME);
         Vector3 at = knob.transform.position;
         Board.Press(knob);
         Host.SetInput(Camera.main.WorldToScreenPoint(at + new Vector3(0.25f, 0, 0)), false, false);
         Board.Run(2);
         Assert.Equal(0.5f, knob.GetScrollLevel, 2);
+        int scrolls = 0;
+        knob.Scroll_Buttom += o => scrolls++;
         Vector3 far = new Vector3(800, 300, 0);
         Host.SetInput(far, false, false);
         Board.Run(1);
         Assert.Equal(1, knob.GetScrollLevel, 3);
+        Assert.True(scrolls > 0);
         Host.SetInput(far, false, true);
         Host.Frame(Board.FRAME);
         Host.SetInput(Camera.main.WorldToScreenPoint(knob.transform.position), false, false);
