@@ -11,7 +11,7 @@ public class CharacterBoss : Character
     public static void AddListDestructions(IBossDestructions unit)
     {
         // Units of an earlier level are destroyed by now and leave the list.
-        listDestructions.RemoveAll(item => (Object)(item as Object) == null);
+        listDestructions.RemoveAll(item => (item as Object) == null);
         listDestructions.Add(unit);
     }
 }

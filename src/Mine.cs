@@ -32,7 +32,7 @@ public class Mine : MonoBehaviour, IUnit, IUnitMapShow
 
 	public UnitTag TagUnit => UnitTag.Mine;
 
-	public GameObject Go => base.gameObject;
+	public GameObject Go => gameObject;
 
 	public bool UnitActive
 	{
@@ -62,7 +62,7 @@ public class Mine : MonoBehaviour, IUnit, IUnitMapShow
 			Transform[] componentsInChildren = GetComponentsInChildren<Transform>();
 			foreach (Transform val in componentsInChildren)
 			{
-				if ((Object)val.renderer != (Object)null)
+				if (val.renderer != null)
 				{
 					val.renderer.enabled = value;
 				}
@@ -81,12 +81,12 @@ public class Mine : MonoBehaviour, IUnit, IUnitMapShow
 
 	private void Start()
 	{
-		_transform = base.transform;
-		_startLocalScale = base.transform.localScale;
+		_transform = transform;
+		_startLocalScale = transform.localScale;
 		// Snaps to the nearest grid cell so the map slot and fence lookup use whole coordinates.
 		x = Mathf.RoundToInt(_transform.position.x);
 		z = Mathf.RoundToInt(_transform.position.z);
-		base.transform.position = new Vector3(x, 0f, z);
+		transform.position = new Vector3(x, 0f, z);
 		MapFence.HideFenceSet(x, z);
 		Map.instance.AddData(x, z, this);
 	}
@@ -103,11 +103,11 @@ public class Mine : MonoBehaviour, IUnit, IUnitMapShow
 	{
 		// Uses the same value as RADIUS_ACT; keep them in step if the trigger radius changes.
 		move = MyCollision.Scan(_transform.position, 1.1f);
-		if ((Object)move != (Object)null && !move.Stop)
+		if (move != null && !move.Stop)
 		{
-			if (!base.animation.isPlaying && !flag)
+			if (!animation.isPlaying && !flag)
 			{
-				base.animation.Play("active");
+				animation.Play("active");
 				flag = true;
 				Sound.Play(ControllerAudio.thisLink.clipMineOn, 0.7f);
 			}
@@ -118,9 +118,9 @@ public class Mine : MonoBehaviour, IUnit, IUnitMapShow
 		}
 		// Keeps looping the "rotate" clip after "active" finishes, for as long as the mine stays
 		// armed.
-		if (!base.animation.isPlaying && flag)
+		if (!animation.isPlaying && flag)
 		{
-			base.animation.Play("rotate");
+			animation.Play("rotate");
 		}
 		// Counts from arming, not from contact, so the fuse keeps running even if the character
 		// walks away.
@@ -147,7 +147,7 @@ public class Mine : MonoBehaviour, IUnit, IUnitMapShow
 		{
 			num++;
 			move = MyCollision.Scan(_transform.position, 2f);
-			if ((Object)move != (Object)null && !move.Immortality)
+			if (move != null && !move.Immortality)
 			{
 				if (move.tag == "Sheep")
 				{
@@ -168,7 +168,7 @@ public class Mine : MonoBehaviour, IUnit, IUnitMapShow
 				break;
 			}
 		}
-		while ((Object)move != (Object)null);
+		while (move != null);
 		// Frees the map cell and fence before the object is destroyed, so nothing keeps pointing
 		// at it.
 		Del();
@@ -180,6 +180,6 @@ public class Mine : MonoBehaviour, IUnit, IUnitMapShow
 		Map.instance.DelData(x, z);
 		Object.Instantiate(ControllerObjectLoad.MineExp, new Vector3(x, 0.4f, z), default(Quaternion));
 		LightFlashFX.Create(new Vector3(x, 1f, z), new Color(1f, 0f, 0f), 15f);
-		Object.Destroy(base.gameObject);
+		Object.Destroy(gameObject);
 	}
 }

@@ -76,7 +76,7 @@ public class Teleport : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 
 	private void Start()
 	{
-		_transform = base.transform;
+		_transform = transform;
 		// Registers under teleportGo's cell, not this object's own position, then resets this root
 		// to the origin.
 		int num = Mathf.RoundToInt(teleportGo.transform.position.x);
@@ -105,7 +105,7 @@ public class Teleport : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 		bool flag = true;
 		for (int i = 0; i < 15; i++)
 		{
-			if (!((Object)listMove[i] != (Object)null))
+			if (listMove[i] == null)
 			{
 				continue;
 			}
@@ -139,7 +139,7 @@ public class Teleport : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 		// If all 15 slots are full, the character is neither hidden nor stopped and just walks on.
 		for (int i = 0; i < 15; i++)
 		{
-			if ((Object)listMove[i] == (Object)null)
+			if (listMove[i] == null)
 			{
 				Object.Instantiate(ControllerObjectLoad.TeleportIn, new Vector3(_transformTeleport.position.x, 0.3f, _transformTeleport.position.z), default(Quaternion));
 				LightFlashFX.Create(new Vector3(_transformTeleport.position.x, 0.3f, _transformTeleport.position.z), new Color(0f, 0f, 1f), 15f);
@@ -160,7 +160,7 @@ public class Teleport : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 	public void UnitAction(MonoBehaviour _mb)
 	{
 		Character character = _mb as Character;
-		if (UnitActive && (Object)character != (Object)null)
+		if (UnitActive && character != null)
 		{
 			AddListTeleport(character);
 		}

@@ -66,7 +66,7 @@ public class TeleportExitLevel : MonoBehaviour, IUnit, IUnitAction
 
 	private void Start()
 	{
-		_transform = base.transform;
+		_transform = transform;
 		finsh = this;
 	}
 
@@ -92,11 +92,11 @@ public class TeleportExitLevel : MonoBehaviour, IUnit, IUnitAction
 		{
 			return;
 		}
-		if ((Object)fXDropGo == (Object)null)
+		if (fXDropGo == null)
 		{
 			// Starts 15 units up and falls at 7 per second, so it reaches -1.3 after about 2.3
 			// seconds.
-			fXDropGo = (GameObject)Object.Instantiate((Object)FXShowing, new Vector3(_transform.position.x + 0.5f, 15f, _transform.position.z + 0.5f), default(Quaternion));
+			fXDropGo = (GameObject)Object.Instantiate(FXShowing, new Vector3(_transform.position.x + 0.5f, 15f, _transform.position.z + 0.5f), default(Quaternion));
 		}
 		fXDropGo.transform.position = new Vector3(fXDropGo.transform.position.x, fXDropGo.transform.position.y - 7f * Time.deltaTime, fXDropGo.transform.position.z);
 		if (!fXDropShowTeleport && fXDropGo.transform.position.y < -1.3f)
@@ -104,7 +104,7 @@ public class TeleportExitLevel : MonoBehaviour, IUnit, IUnitAction
 			Sound.Play(ControllerAudio.thisLink.clipFinishExp);
 			Show = true;
 			fXDropShowTeleport = true;
-			Object.Instantiate((Object)FXContact, new Vector3(_transform.position.x, 0f, _transform.position.z), default(Quaternion));
+			Object.Instantiate(FXContact, new Vector3(_transform.position.x, 0f, _transform.position.z), default(Quaternion));
 		}
 		// Shakes the camera for the whole fall down to -1.3.
 		if (fXDropGo.transform.position.y > -1.3f)
@@ -122,7 +122,7 @@ public class TeleportExitLevel : MonoBehaviour, IUnit, IUnitAction
 	public void UnitAction(MonoBehaviour _mb)
 	{
 		Character character = _mb as Character;
-		if ((Object)character != (Object)null)
+		if (character != null)
 		{
 			GlobalBase.instance.SheepCountFinishh++;
 			GlobalBase.instance.sheepInFinish = true;
@@ -143,8 +143,8 @@ public class TeleportExitLevel : MonoBehaviour, IUnit, IUnitAction
 
 	private void TeleportOn()
 	{
-		int x = Mathf.RoundToInt(base.transform.position.x);
-		int z = Mathf.RoundToInt(base.transform.position.z);
+		int x = Mathf.RoundToInt(transform.position.x);
+		int z = Mathf.RoundToInt(transform.position.z);
 		ArrowPlayer.ArrowRemove(x, z);
 		Map.instance.AddData(x, z, this);
 	}

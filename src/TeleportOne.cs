@@ -54,7 +54,7 @@ public class TeleportOne : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 		{
 			// While a character is inside, showing is ignored so the particles stay off until the
 			// teleporter is gone.
-			if ((Object)toMove == (Object)null)
+			if (toMove == null)
 			{
 				_show = value;
 				ShowPartile = value;
@@ -75,11 +75,11 @@ public class TeleportOne : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 	{
 		int num = Mathf.RoundToInt(teleportGo.transform.position.x);
 		int num2 = Mathf.RoundToInt(teleportGo.transform.position.z);
-		base.transform.position = new Vector3(num, 0f, num2);
+		transform.position = new Vector3(num, 0f, num2);
 		Map.instance.AddData(num, num2, this);
-		_startLocalScale = base.transform.localScale;
+		_startLocalScale = transform.localScale;
 		_transformTeleport = teleportGo.transform;
-		base.transform.position = new Vector3(0f, 0f, 0f);
+		transform.position = new Vector3(0f, 0f, 0f);
 	}
 
 	private void Update()
@@ -89,7 +89,7 @@ public class TeleportOne : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 
 	private void PauseTeleport()
 	{
-		if ((Object)toMove != (Object)null)
+		if (toMove != null)
 		{
 			toPause -= Time.deltaTime;
 			if (toPause <= 0f)
@@ -112,7 +112,7 @@ public class TeleportOne : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 		int x = Mathf.RoundToInt(teleportGo.transform.position.x);
 		int z = Mathf.RoundToInt(teleportGo.transform.position.z);
 		Map.instance.DelData(x, z);
-		Object.Destroy(base.gameObject);
+		Object.Destroy(gameObject);
 	}
 
 	public void UnitAction(MonoBehaviour _mb)
@@ -123,7 +123,7 @@ public class TeleportOne : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 		}
 		Character character = _mb as Character;
 		// Accepts only one character; later arrivals are ignored while one is in transit.
-		if (!((Object)character != (Object)null) || !((Object)toMove == (Object)null))
+		if (character == null || toMove != null)
 		{
 			return;
 		}

@@ -53,13 +53,13 @@ public class TransformButSheep : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 		}
 	}
 
-	public GameObject Go => base.gameObject;
+	public GameObject Go => gameObject;
 
 	private bool ShowPartile
 	{
 		set
 		{
-			if ((Object)_particleFx != (Object)null)
+			if (_particleFx != null)
 			{
 				ParticleRenderer[] componentsInChildren = _particleFx.GetComponentsInChildren<ParticleRenderer>();
 				foreach (ParticleRenderer val in componentsInChildren)
@@ -69,7 +69,7 @@ public class TransformButSheep : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 			}
 			else if (value)
 			{
-				_particleFx = (GameObject)Object.Instantiate((Object)particleFx, base.transform.position, default(Quaternion));
+				_particleFx = (GameObject)Object.Instantiate(particleFx, transform.position, default(Quaternion));
 			}
 		}
 	}
@@ -84,7 +84,7 @@ public class TransformButSheep : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 		{
 			_unitActive = value;
 			// Marks the floor cell under the switch as usable only while the unit is active.
-			MapFloor.Set(base.transform.position, value);
+			MapFloor.Set(transform.position, value);
 			ShowPartile = value;
 		}
 	}
@@ -105,7 +105,7 @@ public class TransformButSheep : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 			Transform[] componentsInChildren = GetComponentsInChildren<Transform>();
 			foreach (Transform val in componentsInChildren)
 			{
-				if ((Object)val.renderer != (Object)null)
+				if (val.renderer != null)
 				{
 					val.renderer.enabled = value;
 				}
@@ -124,7 +124,7 @@ public class TransformButSheep : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 
 	private void Start()
 	{
-		_transform = base.transform;
+		_transform = transform;
 		x = Mathf.RoundToInt(_transform.position.x);
 		z = Mathf.RoundToInt(_transform.position.z);
 		_transform.position = new Vector3(x, 0f, z);
@@ -145,7 +145,7 @@ public class TransformButSheep : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 			endWait = true;
 			sheep.Sit = false;
 		}
-		if (showBlock && (Object)_particleFx != (Object)null)
+		if (showBlock && _particleFx != null)
 		{
 			Object.Destroy(_particleFx);
 			_particleFx = null;
@@ -155,7 +155,7 @@ public class TransformButSheep : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 			// A sheep must stay within 0.45 of the switch; any other character or none releases
 			// it.
 			move = MyCollision.Scan(_transform.position, 0.45f);
-			if ((Object)move == (Object)null || move.gameObject.tag != "Sheep")
+			if (move == null || move.gameObject.tag != "Sheep")
 			{
 				DownBut = false;
 			}
