@@ -151,10 +151,7 @@ public class Mine : MonoBehaviour, IUnit, IUnitMapShow
 			{
 				if (move.tag == "Sheep")
 				{
-					Vector3 retVector = move.RetVector3;
-					float x = retVector.x;
-					float z = move.RetVector3.z;
-					LightFlashFX.Create(new Vector3(x, 0.3f, z), new Color(0f, 0f, 1f), 15f);
+					LightFlashFX.Create(new Vector3(move.RetVector3.x, 0.3f, move.RetVector3.z), new Color(0f, 0f, 1f), 15f);
 					Object.Instantiate(ControllerObjectLoad.thisLink.FXParticleSheepDead, move.RetVector3, default(Quaternion));
 				}
 				else

@@ -35,9 +35,7 @@ public class My3DGuiLineNumbers : MonoBehaviour {
 
     public void SetNumber(int num)
     {
-        string sDestroy = num.ToString();
-
-        this.SetNumber(sDestroy);
+        this.SetNumber(num.ToString());
     }
 
     public void SetNumber(string s)

@@ -51,9 +51,7 @@ public class My3DGuiNumber : MonoBehaviour {
 	// DestroyLoad number...
 	public void SetNumber(int num)
 	{
-		string s = num.ToString();
-		
-		this.SetNumber(s);
+		this.SetNumber(num.ToString());
 	}
 	
 	public float SetAlpha

@@ -76,9 +76,7 @@ public class Nomber3D : MonoBehaviour
 
     public void SetNumber(int num)
     {
-        string sDestroy = num.ToString();
-
-        this.SetNumber(sDestroy);
+        this.SetNumber(num.ToString());
     }
 
     public void SetNumber(string s)

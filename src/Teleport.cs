@@ -111,7 +111,7 @@ public class Teleport : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 			}
 			// Counts the pause down and clamps it at zero, so the character is released on the
 			// frame it reaches zero.
-			listPause[i] = ((!(listPause[i] > 0f)) ? 0f : (listPause[i] -= Time.deltaTime));
+			listPause[i] = (listPause[i] > 0f) ? listPause[i] - Time.deltaTime : 0f;
 			if (listPause[i] == 0f)
 			{
 				listMove[i].ShowCharacter = true;

@@ -134,18 +134,8 @@ public class TeleportOne : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 		character.Immortality = true;
 		toPause = 0.5f;
 		Sound.Play(ControllerAudio.thisLink.clipTeleportIn);
-		Object instantiate = ControllerObjectLoad.TeleportIn;
-		Vector3 position = _transformTeleport.position;
-		float x = position.x;
-		float num = 0.3f;
-		Vector3 position2 = _transformTeleport.position;
-		Vector3 position3 = new Vector3(x, num, position2.z);
-		Object.Instantiate(instantiate, position3, default(Quaternion));
-		Vector3 position4 = _transformTeleport.position;
-		float x2 = position4.x;
-		float z = 0.3f;
-		Vector3 position5 = _transformTeleport.position;
-		LightFlashFX.Create(new Vector3(x2, z, position5.z), new Color(0f, 0f, 1f), 15f);
+		Object.Instantiate(ControllerObjectLoad.TeleportIn, new Vector3(_transformTeleport.position.x, 0.3f, _transformTeleport.position.z), default(Quaternion));
+		LightFlashFX.Create(new Vector3(_transformTeleport.position.x, 0.3f, _transformTeleport.position.z), new Color(0f, 0f, 1f), 15f);
 	}
 
 	private bool ShowPartile
