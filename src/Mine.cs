@@ -101,8 +101,7 @@ public class Mine : MonoBehaviour, IUnit, IUnitMapShow
 
 	private void Scan()
 	{
-		// Uses the same value as RADIUS_ACT; keep them in step if the trigger radius changes.
-		move = MyCollision.Scan(_transform.position, 1.1f);
+		move = MyCollision.Scan(_transform.position, RADIUS_ACT);
 		if (move != null && !move.Stop)
 		{
 			if (!animation.isPlaying && !flag)
@@ -146,7 +145,7 @@ public class Mine : MonoBehaviour, IUnit, IUnitMapShow
 		do
 		{
 			num++;
-			move = MyCollision.Scan(_transform.position, 2f);
+			move = MyCollision.Scan(_transform.position, RADIUS_EXP);
 			if (move != null && !move.Immortality)
 			{
 				if (move.tag == "Sheep")

@@ -150,7 +150,7 @@ public class Teleport : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 				// until it is released.
 				listMove[i].Stop = true;
 				listMove[i].Immortality = true;
-				listPause[i] = 0.5f;
+				listPause[i] = IN_PAUSE;
 				activate = true;
 				break;
 			}

@@ -132,7 +132,7 @@ public class TeleportOne : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 		character.ShowCharacter = false;
 		character.Stop = true;
 		character.Immortality = true;
-		toPause = 0.5f;
+		toPause = IN_PAUSE;
 		Sound.Play(ControllerAudio.thisLink.clipTeleportIn);
 		Object.Instantiate(ControllerObjectLoad.TeleportIn, new Vector3(_transformTeleport.position.x, 0.3f, _transformTeleport.position.z), default(Quaternion));
 		LightFlashFX.Create(new Vector3(_transformTeleport.position.x, 0.3f, _transformTeleport.position.z), new Color(0f, 0f, 1f), 15f);
