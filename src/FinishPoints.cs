@@ -21,7 +21,7 @@ public class FinishPoints : MonoBehaviour
     private List<Transform> listPoints;
     private bool action;
     
-    private FinishPointsBase teleortExitLevel;
+    private FinishPointsBase finishPointsBase;
 
     private Transform _transform;
     
@@ -33,7 +33,7 @@ public class FinishPoints : MonoBehaviour
     void Start()
     {
         _transform = transform;
-        teleortExitLevel = transform.parent.GetComponent<FinishPointsBase>();
+        finishPointsBase = transform.parent.GetComponent<FinishPointsBase>();
         // GetComponentsInChildren includes this transform itself, so it is skipped; each other
         // child adds one to the level's energy total and starts hidden.
         foreach (Transform pos in GetComponentsInChildren<Transform>()) {  
@@ -98,7 +98,7 @@ public class FinishPoints : MonoBehaviour
             FinishPointsBase.searchToShowPoint = true;
 
             if (shoeExitTeleort) {
-                teleortExitLevel.teleport.PlayFX();
+                finishPointsBase.teleport.PlayFX();
             }
 
             // Indexing Length throws if the inspector array is null, so it must be assigned, even

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class MapFence : MonoBehaviour, IBossDestructions, IUnit, IUnitMapShow
 {
-    private int a;
+    private int angle;
     private int x;
     private int z;
 
@@ -19,7 +19,7 @@ public class MapFence : MonoBehaviour, IBossDestructions, IUnit, IUnitMapShow
         _transform = transform;
         x = Mathf.RoundToInt(_transform.position.x);
         z = Mathf.RoundToInt(_transform.position.z);
-        a = Mathf.RoundToInt(_transform.eulerAngles.y);        
+        angle = Mathf.RoundToInt(_transform.eulerAngles.y);        
         _startLocalScale = _transform.localScale;
         CharacterBoss.AddListDestructions(this);        
         useGUILayout = false;
@@ -28,7 +28,7 @@ public class MapFence : MonoBehaviour, IBossDestructions, IUnit, IUnitMapShow
     private bool DataMapActive
     {
         set {
-            Set(a, x, z, value); 
+            Set(angle, x, z, value); 
         }
     }
 

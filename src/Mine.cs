@@ -10,9 +10,9 @@ public class Mine : MonoBehaviour, IUnit, IUnitMapShow
 
 	private const float RADIUS_ACT = 1.1f;
 
-	private bool flag;
+	private bool armed;
 
-	private bool flagExp;
+	private bool readyToExplode;
 
 	private float time;
 
@@ -59,12 +59,12 @@ public class Mine : MonoBehaviour, IUnit, IUnitMapShow
 		set
 		{
 			_show = value;
-			Transform[] componentsInChildren = GetComponentsInChildren<Transform>();
-			foreach (Transform val in componentsInChildren)
+			Transform[] allChildren = GetComponentsInChildren<Transform>();
+			foreach (Transform child in allChildren)
 			{
-				if (val.renderer != null)
+				if (child.renderer != null)
 				{
-					val.renderer.enabled = value;
+					child.renderer.enabled = value;
 				}
 			}
 		}
@@ -104,26 +104,26 @@ public class Mine : MonoBehaviour, IUnit, IUnitMapShow
 		move = MyCollision.Scan(_transform.position, RADIUS_ACT);
 		if (move != null && !move.Stop)
 		{
-			if (!animation.isPlaying && !flag)
+			if (!animation.isPlaying && !armed)
 			{
 				animation.Play("active");
-				flag = true;
+				armed = true;
 				Sound.Play(ControllerAudio.thisLink.clipMineOn, 0.7f);
 			}
-			if (flagExp)
+			if (readyToExplode)
 			{
 				Explore();
 			}
 		}
 		// Keeps looping the "rotate" clip after "active" finishes, for as long as the mine stays
 		// armed.
-		if (!animation.isPlaying && flag)
+		if (!animation.isPlaying && armed)
 		{
 			animation.Play("rotate");
 		}
 		// Counts from arming, not from contact, so the fuse keeps running even if the character
 		// walks away.
-		if (flag && !flagExp)
+		if (armed && !readyToExplode)
 		{
 			if (time <= 2f)
 			{
@@ -131,7 +131,7 @@ public class Mine : MonoBehaviour, IUnit, IUnitMapShow
 			}
 			else
 			{
-				flagExp = true;
+				readyToExplode = true;
 			}
 		}
 	}
@@ -139,12 +139,12 @@ public class Mine : MonoBehaviour, IUnit, IUnitMapShow
 	private void Explore()
 	{
 		Sound.Play(ControllerAudio.thisLink.MineExplorer);
-		int num = 0;
+		int passes = 0;
 		// Each removal can expose another character in range, so it rescans until none is left;
 		// the cap of 100 passes stops an endless loop if removal fails to clear one.
 		do
 		{
-			num++;
+			passes++;
 			move = MyCollision.Scan(_transform.position, RADIUS_EXP);
 			if (move != null && !move.Immortality)
 			{
@@ -159,7 +159,7 @@ public class Mine : MonoBehaviour, IUnit, IUnitMapShow
 				}
 				move.RemoveCharacter();
 			}
-			if (num > 100)
+			if (passes > 100)
 			{
 				break;
 			}

@@ -79,10 +79,10 @@ public class Teleport : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 		_transform = transform;
 		// Registers under teleportGo's cell, not this object's own position, then resets this root
 		// to the origin.
-		int num = Mathf.RoundToInt(teleportGo.transform.position.x);
-		int num2 = Mathf.RoundToInt(teleportGo.transform.position.z);
-		_transform.position = new Vector3(num, 0f, num2);
-		Map.instance.AddData(num, num2, this);
+		int x = Mathf.RoundToInt(teleportGo.transform.position.x);
+		int z = Mathf.RoundToInt(teleportGo.transform.position.z);
+		_transform.position = new Vector3(x, 0f, z);
+		Map.instance.AddData(x, z, this);
 		_transformTeleport = teleportGo.transform;
 		_transform.position = new Vector3(0f, 0f, 0f);
 		_startLocalScale = _transform.localScale;
@@ -102,7 +102,7 @@ public class Teleport : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 
 	private void PauseTeleport()
 	{
-		bool flag = true;
+		bool empty = true;
 		for (int i = 0; i < 15; i++)
 		{
 			if (listMove[i] == null)
@@ -126,9 +126,9 @@ public class Teleport : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 			}
 			// Any slot still holding a character on this pass keeps the teleporter active for the
 			// next frame.
-			flag = false;
+			empty = false;
 		}
-		if (flag)
+		if (empty)
 		{
 			activate = false;
 		}
@@ -170,10 +170,10 @@ public class Teleport : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 	{
 		set
 		{
-			ParticleRenderer[] componentsInChildren = _transformTeleport.GetComponentsInChildren<ParticleRenderer>();
-			foreach (ParticleRenderer val in componentsInChildren)
+			ParticleRenderer[] particles = _transformTeleport.GetComponentsInChildren<ParticleRenderer>();
+			foreach (ParticleRenderer particle in particles)
 			{
-				val.renderer.enabled = value;
+				particle.renderer.enabled = value;
 			}
 		}
 	}

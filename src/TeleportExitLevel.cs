@@ -34,20 +34,20 @@ public class TeleportExitLevel : MonoBehaviour, IUnit, IUnitAction
 	{
 		set
 		{
-			Light[] componentsInChildren = GetComponentsInChildren<Light>();
-			foreach (Light val in componentsInChildren)
+			Light[] lights = GetComponentsInChildren<Light>();
+			foreach (Light light in lights)
 			{
-				val.enabled = value;
+				light.enabled = value;
 			}
-			ParticleRenderer[] componentsInChildren2 = GetComponentsInChildren<ParticleRenderer>();
-			foreach (ParticleRenderer val2 in componentsInChildren2)
+			ParticleRenderer[] particles = GetComponentsInChildren<ParticleRenderer>();
+			foreach (ParticleRenderer particle in particles)
 			{
-				val2.renderer.enabled = value;
+				particle.renderer.enabled = value;
 			}
-			MeshRenderer[] componentsInChildren3 = GetComponentsInChildren<MeshRenderer>();
-			foreach (MeshRenderer val3 in componentsInChildren3)
+			MeshRenderer[] meshes = GetComponentsInChildren<MeshRenderer>();
+			foreach (MeshRenderer mesh in meshes)
 			{
-				val3.enabled = value;
+				mesh.enabled = value;
 			}
 			// The portal joins the map only once it is shown, so sheep cannot use it before the
 			// drop effect lands.

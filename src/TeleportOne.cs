@@ -73,10 +73,10 @@ public class TeleportOne : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 
 	private void Start()
 	{
-		int num = Mathf.RoundToInt(teleportGo.transform.position.x);
-		int num2 = Mathf.RoundToInt(teleportGo.transform.position.z);
-		transform.position = new Vector3(num, 0f, num2);
-		Map.instance.AddData(num, num2, this);
+		int x = Mathf.RoundToInt(teleportGo.transform.position.x);
+		int z = Mathf.RoundToInt(teleportGo.transform.position.z);
+		transform.position = new Vector3(x, 0f, z);
+		Map.instance.AddData(x, z, this);
 		_startLocalScale = transform.localScale;
 		_transformTeleport = teleportGo.transform;
 		transform.position = new Vector3(0f, 0f, 0f);
@@ -142,10 +142,10 @@ public class TeleportOne : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 	{
 		set
 		{
-			ParticleRenderer[] componentsInChildren = _transformTeleport.GetComponentsInChildren<ParticleRenderer>();
-			foreach (ParticleRenderer val in componentsInChildren)
+			ParticleRenderer[] particles = _transformTeleport.GetComponentsInChildren<ParticleRenderer>();
+			foreach (ParticleRenderer particle in particles)
 			{
-				val.renderer.enabled = value;
+				particle.renderer.enabled = value;
 			}
 		}
 	}

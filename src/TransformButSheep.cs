@@ -61,10 +61,10 @@ public class TransformButSheep : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 		{
 			if (_particleFx != null)
 			{
-				ParticleRenderer[] componentsInChildren = _particleFx.GetComponentsInChildren<ParticleRenderer>();
-				foreach (ParticleRenderer val in componentsInChildren)
+				ParticleRenderer[] particles = _particleFx.GetComponentsInChildren<ParticleRenderer>();
+				foreach (ParticleRenderer particle in particles)
 				{
-					val.renderer.enabled = value;
+					particle.renderer.enabled = value;
 				}
 			}
 			else if (value)
@@ -102,12 +102,12 @@ public class TransformButSheep : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 		set
 		{
 			_show = value;
-			Transform[] componentsInChildren = GetComponentsInChildren<Transform>();
-			foreach (Transform val in componentsInChildren)
+			Transform[] allChildren = GetComponentsInChildren<Transform>();
+			foreach (Transform child in allChildren)
 			{
-				if (val.renderer != null)
+				if (child.renderer != null)
 				{
-					val.renderer.enabled = value;
+					child.renderer.enabled = value;
 				}
 			}
 		}
